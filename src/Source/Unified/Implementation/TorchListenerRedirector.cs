@@ -1,0 +1,29 @@
+using Evsanix.DataCapture.Core.Capture.Unified.Implementation;
+using Evsanix.DataCapture.Core.Source.Unified.Shared;
+
+namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
+{
+    using Core.Source;
+
+    /// <summary>
+    /// Native torch listener that forwards state changes to a unified listener after converting the
+    /// enum.
+    /// </summary>
+    internal class TorchListenerRedirector :
+        Evsanix.DataCapture.Core.Unified.Implementation.PlatformBase, ITorchListener
+    {
+        private Unified.ITorchListener redirector;
+
+        internal TorchListenerRedirector(Unified.ITorchListener listener)
+        {
+            // Unlike the frame source redirector, a null listener is not rejected and only fails
+            // when the first callback arrives.
+            redirector = listener;
+        }
+
+        public void OnTorchStateChanged(TorchState state)
+        {
+            redirector.OnTorchStateChanged(state.FromNative());
+        }
+    }
+}
