@@ -67,7 +67,7 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
                         {
                             // The sender is turned back into the unified Camera if it is
                             // registered; otherwise the native sender goes through as it is.
-                            DependencyRegistry<Unified.Camera>.TryGet(sender, out Unified.Camera? outputSender);
+                            DependencyRegistry<IFrameSource>.TryGet(sender, out IFrameSource? outputSender);
                             // Get is used on the source, so a source that was never registered
                             // fails inside the native callback.
                             value(outputSender ?? sender, new FrameOutputEventArgs(
@@ -103,7 +103,7 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
                             new System.EventHandler<Core.Source.FrameSourceStateChangedEventArgs>(
                                 (sender, args) =>
                                 {
-                                    DependencyRegistry<Unified.Camera>.TryGet(sender, out Unified.Camera? outputSender);
+                                    DependencyRegistry<IFrameSource>.TryGet(sender, out IFrameSource? outputSender);
                                     value(outputSender ?? sender, new FrameSourceStateChangedEventArgs(
                                         (IFrameSource)DependencyRegistry<IFrameSource>.Get(args.Source),
                                         args.NewState.FromNative()));
@@ -205,7 +205,7 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
                     DependencyRegistry<System.EventHandler<Core.Source.TorchEventArgs>>.Add(value,
                         new System.EventHandler<Core.Source.TorchEventArgs>((sender, args) =>
                         {
-                            DependencyRegistry<Unified.Camera>.TryGet(sender, out Unified.Camera? outputSender);
+                            DependencyRegistry<IFrameSource>.TryGet(sender, out IFrameSource? outputSender);
                             value(outputSender ?? sender, new TorchEventArgs(args.State.FromNative()));
                         }));
                     PlatformImpl.TorchStateChanged +=

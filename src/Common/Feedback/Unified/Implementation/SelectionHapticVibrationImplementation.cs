@@ -1,11 +1,11 @@
 namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation
 {
+    using Evsanix.DataCapture.Core.Capture.Unified.Implementation;
     using Evsanix.DataCapture.Core.Common.Feedback.Unified.Shared;
     using Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation;
 
     /// <summary>
-    /// Wraps a native selection-haptic vibration; the constructor ignores its argument, so
-    /// PlatformImpl stays null here.
+    /// Wraps a native selection-haptic vibration, mapped back to its public Vibration.
     /// </summary>
     internal class SelectionHapticVibrationImplementation : VibrationAbstract
     {
@@ -13,6 +13,8 @@ namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation
 
         public SelectionHapticVibrationImplementation(Vibration vibration) : base()
         {
+            PlatformImpl = Core.Common.Feedback.Vibration.SelectionHapticFeedback;
+            DependencyRegistry<Vibration>.Add(PlatformImpl, vibration);
         }
     }
 }

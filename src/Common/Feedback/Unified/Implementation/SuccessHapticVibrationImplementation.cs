@@ -1,11 +1,11 @@
 namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation
 {
+    using Evsanix.DataCapture.Core.Capture.Unified.Implementation;
     using Evsanix.DataCapture.Core.Common.Feedback.Unified.Shared;
     using Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation;
 
     /// <summary>
-    /// Wraps a native success-haptic vibration; the constructor ignores its argument, so
-    /// PlatformImpl stays null here.
+    /// Wraps a native success-haptic vibration, mapped back to its public Vibration.
     /// </summary>
     internal class SuccessHapticVibrationImplementation : VibrationAbstract
     {
@@ -13,6 +13,8 @@ namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation
 
         public SuccessHapticVibrationImplementation(Vibration vibration) : base()
         {
+            PlatformImpl = Core.Common.Feedback.Vibration.SuccessHapticFeedback;
+            DependencyRegistry<Vibration>.Add(PlatformImpl, vibration);
         }
     }
 }

@@ -3,6 +3,7 @@ using System;
 namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Shared
 {
     using Evsanix.DataCapture.Core.Additions;
+    using Evsanix.DataCapture.Core.Capture.Unified.Implementation;
     using Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation;
 
     /// <summary>

@@ -3,6 +3,7 @@ using System;
 namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Shared
 {
     using Evsanix.DataCapture.Core.Additions;
+    using Evsanix.DataCapture.Core.Capture.Unified.Implementation;
     using Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation;
 
     /// <summary>
@@ -13,18 +14,14 @@ namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Shared
         private static readonly Func<Vibration, VibrationAbstract> creator_default =
             (vibration) => new DefaultVibrationImplementation(vibration);
 
-        /// <summary>
-        /// Never assigned, so Create returns null for SelectionHaptic.
-        /// </summary>
-        private static readonly Func<Vibration, VibrationAbstract> creator_selectionhaptic;
+        private static readonly Func<Vibration, VibrationAbstract> creator_selectionhaptic =
+            (vibration) => new SelectionHapticVibrationImplementation(vibration);
+
+        private static readonly Func<Vibration, VibrationAbstract> creator_successhaptic =
+            (vibration) => new SuccessHapticVibrationImplementation(vibration);
 
         /// <summary>
-        /// Never assigned, so Create returns null for SuccessHaptic.
-        /// </summary>
-        private static readonly Func<Vibration, VibrationAbstract> creator_successhaptic;
-
-        /// <summary>
-        /// Reflects only the default creator, so true here does not mean the haptic types work.
+        /// Reflects only the default creator.
         /// </summary>
         public static bool IsSupported => creator_default != null;
 

@@ -1,0 +1,8 @@
+namespace Evsanix.DataCapture.Core.Source.Unified
+{
+    public enum TorchState
+    {
+        Off,
+        On,
+    }
+}
