@@ -36,6 +36,11 @@ namespace Evsanix.DataCapture.Core.Tests
                 Assert.Same(camera, args.Source);
                 frames.Add(args.FrameData);
             };
+            EventHandler<FrameOutputEventArgs> removed = (sender, args) => frames.Add(null);
+            camera.FrameOutput += removed;
+            camera.FrameOutput += removed;
+            camera.FrameOutput -= removed;
+            camera.FrameOutput -= removed;
             var listener = new SourceRecorder(camera);
             camera.AddListener(listener);
 

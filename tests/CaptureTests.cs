@@ -129,6 +129,8 @@ namespace Evsanix.DataCapture.Core.Tests
                 "added", context, first, "added", context, second, "removed", context, first, "removed", context, second,
             }, listener.Calls.GetRange(3, 12));
 
+            context.ModeAdded += onAdded;
+            context.ModeAdded -= onAdded;
             context.ModeAdded -= onAdded;
             context.RemoveListener(listener);
             context.AddMode(first);

@@ -114,12 +114,12 @@ namespace Evsanix.DataCapture.Core.Capture.Unified.Implementation
 
         /// <summary>
         /// Maps a public handler to its native wrapper, by context and event, so that remove detaches
-        /// the same wrapper even when one handler is added to several events.
+        /// the same wrapper even when one handler is added to several events. A handler added again to
+        /// the same event reuses its wrapper, so each remove detaches one subscription.
         /// </summary>
         private EventHandler<T> Wrap<T>(string eventName, Delegate handler, EventHandler<T> wrapper)
         {
-            DependencyRegistry<EventHandler<T>>.Add((this, eventName, handler), wrapper);
-            return wrapper;
+            return DependencyRegistry<EventHandler<T>>.TryAdd((this, eventName, handler), wrapper) ? wrapper : Unwrap<T>(eventName, handler);
         }
 
         private EventHandler<T> Unwrap<T>(string eventName, Delegate handler) =>

@@ -19,6 +19,14 @@ namespace Evsanix.DataCapture.Core.Capture.Unified.Implementation
         }
 
         /// <summary>
+        /// Keeps any value already mapped to the key, and then returns false.
+        /// </summary>
+        public static bool TryAdd(object key, T value)
+        {
+            return entries.TryAdd(key, value);
+        }
+
+        /// <summary>
         /// Throws KeyNotFoundException when nothing is mapped to the key.
         /// </summary>
         public static T Get(object key)

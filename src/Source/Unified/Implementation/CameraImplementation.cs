@@ -61,8 +61,9 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
                 if (PlatformImpl != null)
                 {
                     // Each unified handler is mapped to its own native wrapper so remove can
-                    // detach the same delegate. Adding one handler twice replaces this mapping.
-                    DependencyRegistry<System.EventHandler<Core.Source.FrameOutputEventArgs>>.Add(value,
+                    // detach the same delegate. A handler added again reuses its wrapper, so each
+                    // remove detaches one subscription.
+                    DependencyRegistry<System.EventHandler<Core.Source.FrameOutputEventArgs>>.TryAdd(value,
                         new System.EventHandler<Core.Source.FrameOutputEventArgs>((sender, args) =>
                         {
                             // The sender is turned back into the unified Camera if it is
@@ -99,7 +100,7 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
                 if (PlatformImpl != null)
                 {
                     DependencyRegistry<
-                        System.EventHandler<Core.Source.FrameSourceStateChangedEventArgs>>.Add(value,
+                        System.EventHandler<Core.Source.FrameSourceStateChangedEventArgs>>.TryAdd(value,
                             new System.EventHandler<Core.Source.FrameSourceStateChangedEventArgs>(
                                 (sender, args) =>
                                 {
@@ -202,7 +203,7 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
             {
                 if (PlatformImpl != null)
                 {
-                    DependencyRegistry<System.EventHandler<Core.Source.TorchEventArgs>>.Add(value,
+                    DependencyRegistry<System.EventHandler<Core.Source.TorchEventArgs>>.TryAdd(value,
                         new System.EventHandler<Core.Source.TorchEventArgs>((sender, args) =>
                         {
                             DependencyRegistry<IFrameSource>.TryGet(sender, out IFrameSource? outputSender);
