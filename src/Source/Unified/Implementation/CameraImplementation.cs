@@ -72,7 +72,7 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
                             // Get is used on the source, so a source that was never registered
                             // fails inside the native callback.
                             value(outputSender ?? sender, new FrameOutputEventArgs(
-                                (IFrameSource)DependencyRegistry<IFrameSource>.Get(args.Source),
+                                DependencyRegistry<IFrameSource>.Get(args.Source),
                                 new FrameDataImplementation(args.FrameData)));
                         }));
                     PlatformImpl.FrameOutput += DependencyRegistry<System.EventHandler<Core.Source.FrameOutputEventArgs>>
@@ -106,7 +106,7 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
                                 {
                                     DependencyRegistry<IFrameSource>.TryGet(sender, out IFrameSource? outputSender);
                                     value(outputSender ?? sender, new FrameSourceStateChangedEventArgs(
-                                        (IFrameSource)DependencyRegistry<IFrameSource>.Get(args.Source),
+                                        DependencyRegistry<IFrameSource>.Get(args.Source),
                                         args.NewState.FromNative()));
                                 }));
                     PlatformImpl.StateChanged +=
