@@ -1,6 +1,5 @@
 using Evsanix.DataCapture.Core.Additions;
 using Evsanix.DataCapture.Core.Capture.Unified.Shared;
-using api = Evsanix.DataCapture.Core.Capture.Unified;
 
 namespace Evsanix.DataCapture.Core.Capture.Unified
 {

@@ -1,7 +1,6 @@
 using Evsanix.DataCapture.Core.Additions;
 using Evsanix.DataCapture.Core.Common.Buffer.Unified.Implementation;
 using Evsanix.DataCapture.Core.Common.Buffer.Unified.Shared;
-using implementation = Evsanix.DataCapture.Core.Common.Buffer.Unified.Implementation;
 
 namespace Evsanix.DataCapture.Core.Common.Buffer.Unified
 {

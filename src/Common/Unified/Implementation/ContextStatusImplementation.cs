@@ -2,8 +2,6 @@ using Evsanix.DataCapture.Core.Common.Unified.Shared;
 
 namespace Evsanix.DataCapture.Core.Common.Unified.Implementation
 {
-    using Evsanix.DataCapture.Core.Common.Unified.Implementation;
-
     /// <summary>
     /// Adapts the native context status to the shared abstract type.
     /// </summary>

@@ -1,7 +1,6 @@
 namespace Evsanix.DataCapture.Core.Common.Buffer.Unified.Shared
 {
     using Evsanix.DataCapture.Core.Common.Buffer.Unified.Implementation;
-    using implementation = Evsanix.DataCapture.Core.Common.Buffer.Unified.Implementation;
 
     /// <summary>
     /// Only this assembly can construct it, but subclasses can override IsSupported and Create.

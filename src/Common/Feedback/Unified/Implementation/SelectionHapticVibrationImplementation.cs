@@ -2,7 +2,6 @@ namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation
 {
     using Evsanix.DataCapture.Core.Capture.Unified.Implementation;
     using Evsanix.DataCapture.Core.Common.Feedback.Unified.Shared;
-    using Evsanix.DataCapture.Core.Common.Feedback.Unified.Implementation;
 
     /// <summary>
     /// Wraps a native selection-haptic vibration, mapped back to its public Vibration.
