@@ -18,17 +18,17 @@ namespace Evsanix.DataCapture.Core.Common.Feedback.Unified.Shared
         /// A null vibration or sound is passed on as null, because the null-conditional skips
         /// reading Current.
         /// </summary>
-        private static readonly Func<Vibration, Sound, Feedback, FeedbackAbstract> creator_2 =
+        private static readonly Func<Vibration, Sound, Feedback, FeedbackAbstract> creator_with_vibration_and_sound =
             (vibration, sound, feedback) => new FeedbackImplementation(vibration?.Current, sound?.Current, feedback);
 
         /// <summary>
         /// Both creators are initialised inline, so this is true unless a subclass overrides it.
         /// </summary>
-        public virtual bool IsSupported => creator != null && creator_2 != null;
+        public virtual bool IsSupported => creator != null && creator_with_vibration_and_sound != null;
 
         internal virtual FeedbackAbstract Create(Feedback feedback) => creator?.Invoke(feedback);
 
-        internal virtual FeedbackAbstract Create(Vibration vibration, Sound sound, Feedback feedback) => creator_2?.Invoke(vibration, sound, feedback);
+        internal virtual FeedbackAbstract Create(Vibration vibration, Sound sound, Feedback feedback) => creator_with_vibration_and_sound?.Invoke(vibration, sound, feedback);
 
         /// <summary>
         /// Throws when nativeInstance is null, before any registry entry is written.
