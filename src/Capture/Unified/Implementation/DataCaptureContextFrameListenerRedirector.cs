@@ -10,17 +10,17 @@ namespace Evsanix.DataCapture.Core.Capture.Unified.Implementation
     internal class DataCaptureContextFrameListenerRedirector :
         Evsanix.DataCapture.Core.Unified.Implementation.PlatformBase, Core.Capture.IDataCaptureContextFrameListener
     {
-        private readonly IDataCaptureContextFrameListener redirector;
+        private readonly IDataCaptureContextFrameListener listener;
 
         internal DataCaptureContextFrameListenerRedirector(IDataCaptureContextFrameListener listener)
         {
-            redirector = listener.RequireNotNull(nameof(listener));
+            this.listener = listener.RequireNotNull(nameof(listener));
         }
 
         public void OnFrameProcessingStarted(Core.Capture.DataCaptureContext context, Core.Data.IFrameData frameData) =>
-            redirector.OnFrameProcessingStarted(ContextOf(context), new FrameDataImplementation(frameData));
+            listener.OnFrameProcessingStarted(ContextOf(context), new FrameDataImplementation(frameData));
 
         public void OnFrameProcessingFinished(Core.Capture.DataCaptureContext context, Core.Data.IFrameData frameData) =>
-            redirector.OnFrameProcessingFinished(ContextOf(context), new FrameDataImplementation(frameData));
+            listener.OnFrameProcessingFinished(ContextOf(context), new FrameDataImplementation(frameData));
     }
 }

@@ -10,23 +10,23 @@ namespace Evsanix.DataCapture.Core.Capture.Unified.Implementation
     internal class DataCaptureContextListenerRedirector :
         Evsanix.DataCapture.Core.Unified.Implementation.PlatformBase, Core.Capture.IDataCaptureContextListener
     {
-        private readonly IDataCaptureContextListener redirector;
+        private readonly IDataCaptureContextListener listener;
 
         internal DataCaptureContextListenerRedirector(IDataCaptureContextListener listener)
         {
-            redirector = listener.RequireNotNull(nameof(listener));
+            this.listener = listener.RequireNotNull(nameof(listener));
         }
 
         public void OnFrameSourceChanged(Core.Capture.DataCaptureContext context, Core.Source.IFrameSource? frameSource) =>
-            redirector.OnFrameSourceChanged(ContextOf(context), SourceOf(frameSource));
+            listener.OnFrameSourceChanged(ContextOf(context), SourceOf(frameSource));
 
         public void OnModeAdded(Core.Capture.DataCaptureContext context, Core.Capture.IDataCaptureMode mode) =>
-            redirector.OnModeAdded(ContextOf(context), ModeOf(mode));
+            listener.OnModeAdded(ContextOf(context), ModeOf(mode));
 
         public void OnModeRemoved(Core.Capture.DataCaptureContext context, Core.Capture.IDataCaptureMode mode) =>
-            redirector.OnModeRemoved(ContextOf(context), ModeOf(mode));
+            listener.OnModeRemoved(ContextOf(context), ModeOf(mode));
 
         public void OnStatusChanged(Core.Capture.DataCaptureContext context, Core.Common.ContextStatus status) =>
-            redirector.OnStatusChanged(ContextOf(context), StatusOf(status));
+            listener.OnStatusChanged(ContextOf(context), StatusOf(status));
     }
 }

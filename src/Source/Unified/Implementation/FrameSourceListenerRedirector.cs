@@ -15,11 +15,11 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
     internal class FrameSourceListenerRedirector :
         Evsanix.DataCapture.Core.Unified.Implementation.PlatformBase, IFrameSourceListener
     {
-        private readonly Unified.IFrameSourceListener redirector;
+        private readonly Unified.IFrameSourceListener listener;
 
         internal FrameSourceListenerRedirector(Unified.IFrameSourceListener listener)
         {
-            redirector = ArgumentValidation.RequireNotNull(listener, nameof(listener));
+            this.listener = ArgumentValidation.RequireNotNull(listener, nameof(listener));
         }
 
         public void OnFrameOutput(IFrameSource? source, IFrameData? frame)
@@ -27,22 +27,22 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
             var unifiedFrame = new FrameDataImplementation(frame);
             // The source must be registered, because Get is used; a new frame wrapper is created
             // for every callback.
-            redirector.OnFrameOutput(DependencyRegistry<Unified.IFrameSource>.Get(source), unifiedFrame);
+            listener.OnFrameOutput(DependencyRegistry<Unified.IFrameSource>.Get(source), unifiedFrame);
         }
 
         public void OnObservationStarted(IFrameSource? source)
         {
-            redirector.OnObservationStarted(DependencyRegistry<Unified.IFrameSource>.Get(source));
+            listener.OnObservationStarted(DependencyRegistry<Unified.IFrameSource>.Get(source));
         }
 
         public void OnObservationStopped(IFrameSource? source)
         {
-            redirector.OnObservationStopped(DependencyRegistry<Unified.IFrameSource>.Get(source));
+            listener.OnObservationStopped(DependencyRegistry<Unified.IFrameSource>.Get(source));
         }
 
         public void OnStateChanged(IFrameSource? source, FrameSourceState newState)
         {
-            redirector.OnStateChanged(DependencyRegistry<Unified.IFrameSource>.Get(source), newState.FromNative());
+            listener.OnStateChanged(DependencyRegistry<Unified.IFrameSource>.Get(source), newState.FromNative());
         }
     }
 }

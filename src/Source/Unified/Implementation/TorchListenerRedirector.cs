@@ -12,18 +12,18 @@ namespace Evsanix.DataCapture.Core.Source.Unified.Implementation
     internal class TorchListenerRedirector :
         Evsanix.DataCapture.Core.Unified.Implementation.PlatformBase, ITorchListener
     {
-        private Unified.ITorchListener redirector;
+        private Unified.ITorchListener listener;
 
         internal TorchListenerRedirector(Unified.ITorchListener listener)
         {
             // Unlike the frame source redirector, a null listener is not rejected and only fails
             // when the first callback arrives.
-            redirector = listener;
+            this.listener = listener;
         }
 
         public void OnTorchStateChanged(TorchState state)
         {
-            redirector.OnTorchStateChanged(state.FromNative());
+            listener.OnTorchStateChanged(state.FromNative());
         }
     }
 }
